@@ -22,7 +22,7 @@ namespace BallBounce
         {
             return new Point(this.PosX + Radius, this.PosY + Radius);
         }
-        public bool SimpleIntersectsWith(Ball b)
+        public bool SimpleIntersectsWith(Sprite b)
         {
             if (base.IntersectsWith(b))
             {

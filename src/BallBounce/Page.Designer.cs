@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Globalization;
-using BallBounce.Helper;
+using Helper;
 using BallBounce.ServiceReference1;
 using System.Collections.Generic;
 using System.Reflection;

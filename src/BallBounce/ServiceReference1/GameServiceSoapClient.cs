@@ -42,7 +42,15 @@ namespace BallBounce.ServiceReference1 {
         
         private System.Threading.SendOrPostCallback onCloseCompletedDelegate;
         
-        public GameServiceSoapClient() {
+        public GameServiceSoapClient() : 
+                base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress(ClientConfigAddress())) {
+        }
+        
+        // Silverlight read the endpoint from ServiceReferences.ClientConfig, which is embedded in the assembly.
+        private static string ClientConfigAddress() {
+            using (System.IO.Stream config = typeof(GameServiceSoapClient).Assembly.GetManifestResourceStream("ServiceReferences.ClientConfig")) {
+                return System.Linq.Enumerable.First(System.Xml.Linq.XDocument.Load(config).Descendants("endpoint")).Attribute("address").Value;
+            }
         }
         
         public GameServiceSoapClient(string endpointConfigurationName) : 
