@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using BallBounce;
 using Silverlight.Hosting;
 using Xunit;
@@ -23,6 +25,85 @@ namespace Tests
             MainMenu menu = page.MainCanvas.Children.OfType<MainMenu>().Single();
             Assert.Equal(10, menu.LayoutRoot.Children.OfType<Crow>().Count());
             Assert.Empty(Plugin.Output);
+        }
+
+        [Fact]
+        public void MenuGrowsInBirdsFlyAndTheHighlightPassesTheClickOn()
+        {
+            BallBounce.Page page = Game.Start();
+            MainMenu menu = page.MainCanvas.Children.OfType<MainMenu>().Single();
+            Crow crow = menu.LayoutRoot.Children.OfType<Crow>().First();
+            double crowX = crow.PosX;
+            Game.Until(delegate { return !menu.IsAnimating; });
+            Assert.Equal(Visibility.Visible, menu.MenuCanvas.Visibility);
+            Assert.Equal(150.0, menu.MenuCanvas.GetValue(Canvas.LeftProperty));
+            Assert.Equal(1, menu.CanvasScale.ScaleX);
+            Assert.True(crow.PosX < crowX);
+
+            Plugin.MouseMove(300, 200);
+            Helper.Sprite highlight = menu.MenuCanvas.Children.OfType<Helper.Sprite>().Single();
+            Assert.Equal(125, highlight.PosY);
+            Game.Frames(3);
+            Assert.True(highlight.Opacity > 0);
+            Plugin.MouseDown(300, 200);
+            Assert.Equal(Visibility.Collapsed, menu.Visibility);
+            Assert.True(Game.Shows<MiniGameMessage>(page));
+        }
+
+        [Fact]
+        public void HelpOpensFromThePageLinkAndTheMenuAndOkClosesIt()
+        {
+            Plugin.Start(delegate { return new App(); });
+            Game.Frames(2);
+            BallBounce.Page page = (BallBounce.Page)Plugin.Root;
+            Plugin.Click("btnHelp");
+            Assert.True(Game.Shows<Help>(page));
+            Plugin.Click("btnOk");
+            Assert.False(Game.Shows<Help>(page));
+
+            Game.Until(delegate { return Plugin.Find("btnCourseStart") != null; });
+            Plugin.Click("btnHelp");
+            Assert.Equal(System.Windows.Visibility.Visible, page.MainCanvas.Children.OfType<MainMenu>().Single().Visibility);
+            Assert.True(Game.Shows<Help>(page));
+            Plugin.Click("btnOk");
+            Assert.False(Game.Shows<Help>(page));
+        }
+
+        [Fact]
+        public void SpeakerStopsAndRestartsTheMusicAndSilencesTheEffects()
+        {
+            BallBounce.Page page = Game.Start();
+            MediaElement music = page.MainCanvas.Children.OfType<MediaElement>().Single();
+            Image speaker = Game.Find<Image>("btnSound");
+            Plugin.Click("btnSound");
+            Game.Frames(3);
+            Assert.NotEqual(MediaElementState.Playing, music.CurrentState);
+            Assert.EndsWith("speaker_no.png", ((BitmapImage)speaker.Source).UriSource.OriginalString);
+            int sounds = page.MyCanvas.Children.OfType<MediaElement>().Count();
+            Plugin.Click("btnCheat");
+            Assert.Equal(sounds, page.MyCanvas.Children.OfType<MediaElement>().Count());
+
+            Plugin.Click("btnSound");
+            Assert.Equal(MediaElementState.Playing, music.CurrentState);
+            Assert.EndsWith("speaker.png", ((BitmapImage)speaker.Source).UriSource.OriginalString);
+        }
+
+        [Fact]
+        public void MoreGamesNavigatesTheBrowser()
+        {
+            Game.Start();
+            Plugin.Click("btnMoreGames");
+            Assert.Contains("Navigate: http://games.example", Plugin.Output);
+        }
+
+        [Fact]
+        public void AnUncaughtErrorIsHandledAndReportedToThePage()
+        {
+            BallBounce.Page page = Game.Start();
+            Plugin.Click("btnHighScores");
+            Game.Until(delegate { return Plugin.Output.Any(l => l.StartsWith("Eval: throw new Error(\"Unhandled Error in Silverlight 2 Application ")); });
+            Plugin.RunFrame();
+            Assert.True(Game.Shows<HighScores>(page));
         }
     }
 }

@@ -274,7 +274,7 @@ namespace Silverlight.Hosting
         }
 
         /// <summary>Where an element sits in its parent: Canvas.Left/Top in a Canvas, after its
-        /// visible siblings in a StackPanel, inside the border's edge, plus its margin.</summary>
+        /// visible siblings in a StackPanel or ListBox, inside the border's edge, plus its margin.</summary>
         private static Point Offset(UIElement e)
         {
             FrameworkElement fe = e as FrameworkElement;
@@ -285,15 +285,15 @@ namespace Silverlight.Hosting
                 x += (double)e.GetValue(Canvas.LeftProperty);
                 y += (double)e.GetValue(Canvas.TopProperty);
             }
-            else if (parent is StackPanel)
+            else if (parent is StackPanel || parent is ListBox)
             {
-                StackPanel sp = (StackPanel)parent;
-                foreach (UIElement sibling in sp.Children)
+                bool vertical = !(parent is StackPanel) || ((StackPanel)parent).Orientation == Orientation.Vertical;
+                foreach (UIElement sibling in parent.VisualChildren())
                 {
                     FrameworkElement s = sibling as FrameworkElement;
                     if (sibling == e) break;
                     if (s == null || s.Visibility != Visibility.Visible) continue;
-                    if (sp.Orientation == Orientation.Vertical) y += s.ActualHeight + s.Margin.Top + s.Margin.Bottom;
+                    if (vertical) y += s.ActualHeight + s.Margin.Top + s.Margin.Bottom;
                     else x += s.ActualWidth + s.Margin.Left + s.Margin.Right;
                 }
             }
