@@ -38,6 +38,52 @@ namespace Tests
             }
         }
 
+        /// <summary>The ball in play: the last one made that is not the cheat's solve ball.</summary>
+        public static BallBounce.Ball Ball(BallBounce.Page page)
+        {
+            return page.MyCanvas.Children.OfType<BallBounce.Ball>().Last(b => !b.IsSolveBall);
+        }
+
+        /// <summary>Drops the ball in the middle of the hole's mat; the game takes the drop a second
+        /// after the hole is loaded.</summary>
+        public static void Drop(BallBounce.Page page)
+        {
+            BallBounce.WallBlock mat = page.MyCanvas.Children.OfType<BallBounce.WallBlock>()
+                .Last(w => w.WallType == BallBounce.WallBlock.enWallType.WallBallDrop && w.PosX >= 0);
+            double x = mat.PosX + mat.GetWidth() / 2, y = mat.PosY + mat.GetHeight() / 2;
+            Plugin.MouseMove(x, y);
+            Until(delegate
+            {
+                Plugin.MouseDown(x, y);
+                Plugin.MouseUp(x, y);
+                Thread.Sleep(20);
+                return !Ball(page).IsDropping;
+            });
+        }
+
+        /// <summary>Aims from the opposite side of the ball and putts with a pull of the given
+        /// length (the aiming line is twice the pull), then lets the ball roll out.</summary>
+        public static void Putt(BallBounce.Page page, double toX, double toY, double pull)
+        {
+            BallBounce.Ball ball = Ball(page);
+            double bx = ball.PosX + 3.5, by = ball.PosY + 3.5;
+            double d = Math.Sqrt((toX - bx) * (toX - bx) + (toY - by) * (toY - by));
+            double mx = bx - (toX - bx) / d * pull, my = by - (toY - by) / d * pull;
+            Plugin.MouseMove(mx, my);
+            Plugin.MouseDown(mx, my);
+            Plugin.MouseUp(mx, my);
+            Until(delegate { return !ball.IsMoving; }, 30);
+        }
+
+        /// <summary>Putts at the goal with a pull that rolls the ball about half again past it.</summary>
+        public static void PuttAtGoal(BallBounce.Page page)
+        {
+            BallBounce.Goal goal = page.MyCanvas.Children.OfType<BallBounce.Goal>().Single();
+            BallBounce.Ball ball = Ball(page);
+            double d = Math.Sqrt(Math.Pow(goal.PosX + 2 - ball.PosX - 3.5, 2) + Math.Pow(goal.PosY + 2 - ball.PosY - 3.5, 2));
+            Putt(page, goal.PosX + 2, goal.PosY + 2, Math.Max(2, Math.Min(49, Math.Sqrt(1.8 * d) / 2)));
+        }
+
         public static T Find<T>(string name) where T : FrameworkElement
         {
             return (T)Plugin.Find(name);

@@ -32,7 +32,7 @@ namespace BallBounce
         public void LoadScoreCard(string course, string levelxml)
         {
             string sLevelXML = levelxml;
-            string sId, sHoleNumber, sPar;
+            string sId, sHoleNumber, sPar, sCourseName;
 
             // Clearing must come before the loop. The sums below convert all nine par boxes, and
             // each box must already hold an integer string.
@@ -46,15 +46,17 @@ namespace BallBounce
             {
                 ListBoxItem li = new ListBoxItem();
                 
-                // ID, HoleNumber and Par are read in that order for each hole, since each call
-                // continues from where the previous one left the string.
+                // ID, HoleNumber, Par and CourseName are read in that order for each hole, since
+                // each call continues from where the previous one left the string.
                 sId = Utils.ParseXMLValueByName(ref sLevelXML, "ID");
                 sHoleNumber = Utils.ParseXMLValueByName(ref sLevelXML, "HoleNumber");
                 sPar= Utils.ParseXMLValueByName(ref sLevelXML, "Par");
+                sCourseName = Utils.ParseXMLValueByName(ref sLevelXML, "CourseName");
 
-                // HoleNumber must parse as an integer, or Convert.ToInt32 throws. Numbers outside
-                // 1-9 set no box but still recompute the totals.
-                SetPartText(Convert.ToInt32(sHoleNumber), sPar, _course);
+                // Only the holes of the course being played set a par. HoleNumber must parse as an
+                // integer, or Convert.ToInt32 throws. Numbers outside 1-9 set no box but still
+                // recompute the totals.
+                if (sCourseName == _course) SetPartText(Convert.ToInt32(sHoleNumber), sPar, _course);
 
             }
             #endregion
