@@ -84,6 +84,50 @@ namespace Tests
             Putt(page, goal.PosX + 2, goal.PosY + 2, Math.Max(2, Math.Min(49, Math.Sqrt(1.8 * d) / 2)));
         }
 
+        /// <summary>Plays the three nines from the first hole, each hole putted at the goal; on the
+        /// last hole it stops at the course-done dialog.</summary>
+        public static void PlayRound(BallBounce.Page page)
+        {
+            string[] next = { "Continue to Back Nine >>", "Continue to Bonus Nine >>", "Finish" };
+            for (int course = 0; course < 3; course++)
+            {
+                for (int hole = 1; hole <= 9; hole++)
+                {
+                    Drop(page);
+                    for (int putts = 0; !Shows<BallBounce.LevelDone>(page) && !Shows<BallBounce.GameDone>(page); putts++)
+                    {
+                        Assert.True(putts < 8);
+                        PuttAtGoal(page);
+                        Frames(3);
+                    }
+                    if (hole < 9) Plugin.Click("btnNextLevel");
+                }
+                Assert.Equal(next[course], Text("btnNext"));
+                if (course < 2) Plugin.Click("btnNext");
+            }
+            Assert.Equal("27", page.ScoreCard.GetScoreTotal2Text());
+            Assert.Equal("63", page.ScoreCard.GetParTotalText());
+        }
+
+        /// <summary>Opens the hole editor from the menu and closes its welcome message.</summary>
+        public static BallBounce.Page StartEditor()
+        {
+            BallBounce.Page page = Start();
+            Until(delegate { return Plugin.Find("btnCreateHole") != null; });
+            Plugin.Click("btnCreateHole");
+            Plugin.Click("btnOk");
+            return page;
+        }
+
+        /// <summary>Picks a toolbox item and clicks on the grass with it.</summary>
+        public static void Place(string tool, double x, double y)
+        {
+            Plugin.Click(tool);
+            Plugin.MouseMove(x, y);
+            Plugin.MouseDown(x, y);
+            Plugin.MouseUp(x, y);
+        }
+
         public static T Find<T>(string name) where T : FrameworkElement
         {
             return (T)Plugin.Find(name);

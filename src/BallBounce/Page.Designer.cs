@@ -849,10 +849,10 @@ namespace BallBounce
             }
                 if (score == "") score = "0"; //if no high scores, take them straight to the high score menu
                 if (time == "") time = "0";
-                if (Convert.ToInt32(score) > Convert.ToInt32(this.ScoreCard.txtScoreTotal2.Text) || count < 5) {
+                if (Convert.ToInt32(score) > lastscore || count < 5) {
                     //our score beats the 5th highest stroke
                     addscore = true;
-                } else if (Convert.ToInt32(score) == Convert.ToInt32(this.ScoreCard.txtScoreTotal2.Text) && (Convert.ToInt32(lblTime.Text.Replace(":", "")) < Convert.ToInt32(time.Replace(":", "")))) {
+                } else if (Convert.ToInt32(score) == lastscore && (Convert.ToInt32(lblTime.Text.Replace(":", "")) < Convert.ToInt32(time.Replace(":", "")))) {
                     //our score ties the last highest stroke but the time is faster
                     addscore = true;
                 }
