@@ -128,5 +128,20 @@ namespace Tests
             Game.Frames(100);
             Assert.InRange(moving.PosY, y, y + 61);
         }
+
+        [Fact]
+        public void TheMainMenuButtonLeavesAHoleResetsThePageAndShowsTheMenu()
+        {
+            BallBounce.Page page = StartCourse();
+            Game.Drop(page);
+            Game.Putt(page, 0, Game.Ball(page).PosY + 3.5, 3);
+            Assert.Equal("1", Game.Text("lblStrokes"));
+            Plugin.Click("btnMainMenu");
+            Assert.Equal(Visibility.Visible, page.MainCanvas.Children.OfType<MainMenu>().Single().Visibility);
+            Assert.Equal("0", Game.Text("lblStrokes"));
+            Assert.Equal("0", page.ScoreCard.GetParF9Text());
+            Assert.False(Game.Ball(page).IsDropping);
+            Game.Until(delegate { return Plugin.Find("btnCourseStart") != null; });
+        }
     }
 }

@@ -65,7 +65,11 @@ namespace Tests
         /// length (the aiming line is twice the pull), then lets the ball roll out.</summary>
         public static void Putt(BallBounce.Page page, double toX, double toY, double pull)
         {
-            BallBounce.Ball ball = Ball(page);
+            Putt(Ball(page), toX, toY, pull);
+        }
+
+        public static void Putt(BallBounce.Ball ball, double toX, double toY, double pull)
+        {
             double bx = ball.PosX + 3.5, by = ball.PosY + 3.5;
             double d = Math.Sqrt((toX - bx) * (toX - bx) + (toY - by) * (toY - by));
             double mx = bx - (toX - bx) / d * pull, my = by - (toY - by) / d * pull;
@@ -78,10 +82,14 @@ namespace Tests
         /// <summary>Putts at the goal with a pull that rolls the ball about half again past it.</summary>
         public static void PuttAtGoal(BallBounce.Page page)
         {
+            PuttAtGoal(page, Ball(page));
+        }
+
+        public static void PuttAtGoal(BallBounce.Page page, BallBounce.Ball ball)
+        {
             BallBounce.Goal goal = page.MyCanvas.Children.OfType<BallBounce.Goal>().Single();
-            BallBounce.Ball ball = Ball(page);
             double d = Math.Sqrt(Math.Pow(goal.PosX + 2 - ball.PosX - 3.5, 2) + Math.Pow(goal.PosY + 2 - ball.PosY - 3.5, 2));
-            Putt(page, goal.PosX + 2, goal.PosY + 2, Math.Max(2, Math.Min(49, Math.Sqrt(1.8 * d) / 2)));
+            Putt(ball, goal.PosX + 2, goal.PosY + 2, Math.Max(2, Math.Min(49, Math.Sqrt(1.8 * d) / 2)));
         }
 
         /// <summary>Plays the three nines from the first hole, each hole putted at the goal; on the
