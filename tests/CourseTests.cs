@@ -9,14 +9,6 @@ namespace Tests
 {
     public class CourseTests
     {
-        private static BallBounce.Page StartCourse()
-        {
-            BallBounce.Page page = Game.Start();
-            Game.Until(delegate { return Plugin.Find("btnCourseStart") != null; });
-            Plugin.Click("btnCourseStart");
-            return page;
-        }
-
         private static bool Played(BallBounce.Page page, string sound)
         {
             return page.MyCanvas.Children.OfType<MediaElement>().Any(m => (string)m.Tag == sound);
@@ -25,7 +17,7 @@ namespace Tests
         [Fact]
         public void AHoleIsDroppedOnTheMatPuttedAndRecordedThenNextReplayAndQuit()
         {
-            BallBounce.Page page = StartCourse();
+            BallBounce.Page page = Game.StartCourse();
             Sign sign = page.MyCanvas.Children.OfType<Sign>().Single();
             Assert.Equal("Hole 1", sign.HoleText);
             Assert.Equal("Par 2", sign.ParText);
@@ -62,7 +54,7 @@ namespace Tests
         [Fact]
         public void WallsBounceTheBallAndWaterSendsItBackToTheDrop()
         {
-            BallBounce.Page page = StartCourse();
+            BallBounce.Page page = Game.StartCourse();
             Game.Drop(page);
             Ball ball = Game.Ball(page);
             double start = ball.PosX;
@@ -96,7 +88,7 @@ namespace Tests
         [Fact]
         public void AFastBallLipsOutNineStrokesEndTheHoleAndMovingWallsMove()
         {
-            BallBounce.Page page = StartCourse();
+            BallBounce.Page page = Game.StartCourse();
             Game.Drop(page);
             Game.Putt(page, 400, 190, 40);
             Assert.True(Played(page, "BallBounce.Sounds.lip.mp3"));
@@ -132,7 +124,7 @@ namespace Tests
         [Fact]
         public void TheMainMenuButtonLeavesAHoleResetsThePageAndShowsTheMenu()
         {
-            BallBounce.Page page = StartCourse();
+            BallBounce.Page page = Game.StartCourse();
             Game.Drop(page);
             Game.Putt(page, 0, Game.Ball(page).PosY + 3.5, 3);
             Assert.Equal("1", Game.Text("lblStrokes"));

@@ -170,6 +170,39 @@ namespace Tests
             Assert.StartsWith("I don't really know how you managed to hit the ball out of bounds", Game.Text("lblMsg"));
         }
 
+        [Fact]
+        public void SandSlowsTheBallAndADownHillTurnsBackABallPuttedUpIt()
+        {
+            BallBounce.Page page = Game.StartEditor();
+            Game.Place("imgBall", 53.5, 103.5);
+            Plugin.MouseDown(53.5, 103.5);
+            Plugin.MouseUp(53.5, 103.5);
+            Ball ball = Game.Ball(page);
+            Game.Putt(page, 500, 103.5, 6);
+            double grass = ball.PosX - 50;
+            Game.Place("imgSand", ball.PosX + 25, 103.5);
+            Plugin.MouseDown(ball.PosX + 3.5, 103.5);
+            Plugin.MouseUp(ball.PosX + 3.5, 103.5);
+            double start = ball.PosX;
+            Game.Putt(page, 500, 103.5, 6);
+            Assert.True(Played(page, "BallBounce.Sounds.sand.mp3"));
+            Assert.InRange(ball.PosX - start, 10, grass * 0.8);
+
+            Game.Place("imgWallHill", 203.5, 215);
+            Game.Place("imgBall", 203.5, 303.5);
+            Plugin.MouseDown(203.5, 303.5);
+            Plugin.MouseUp(203.5, 303.5);
+            Plugin.MouseDown(203.5, 303.5);
+            Plugin.MouseUp(203.5, 303.5);
+            Game.Putt(page, 203.5, 0, 6);
+            Assert.True(ball.PosY > 230);
+        }
+
+        private static bool Played(BallBounce.Page page, string sound)
+        {
+            return page.MyCanvas.Children.OfType<MediaElement>().Any(m => (string)m.Tag == sound);
+        }
+
         private static Point Pos(VectorShape shape) { return new Point(shape.PosX, shape.PosY); }
         private static Point Pos(Sprite sprite) { return new Point(sprite.PosX, sprite.PosY); }
     }

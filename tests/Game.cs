@@ -117,6 +117,15 @@ namespace Tests
             Assert.Equal("63", page.ScoreCard.GetParTotalText());
         }
 
+        /// <summary>Starts the front nine from the menu.</summary>
+        public static BallBounce.Page StartCourse()
+        {
+            BallBounce.Page page = Start();
+            Until(delegate { return Plugin.Find("btnCourseStart") != null; });
+            Plugin.Click("btnCourseStart");
+            return page;
+        }
+
         /// <summary>Opens the hole editor from the menu and closes its welcome message.</summary>
         public static BallBounce.Page StartEditor()
         {

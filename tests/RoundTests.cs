@@ -10,14 +10,6 @@ namespace Tests
 {
     public class RoundTests : IClassFixture<Service>
     {
-        private static BallBounce.Page StartRound()
-        {
-            BallBounce.Page page = Game.Start();
-            Game.Until(delegate { return Plugin.Find("btnCourseStart") != null; });
-            Plugin.Click("btnCourseStart");
-            return page;
-        }
-
         /// <summary>Finish on the last course-done dialog goes back to the menu and, unless the
         /// round was cheated, checks the high scores while the progress bars show.</summary>
         private static void Finish(BallBounce.Page page)
@@ -35,7 +27,7 @@ namespace Tests
         [Fact]
         public void AQualifyingRoundAsksForANameAndAnEmptyNameSavesNothing()
         {
-            BallBounce.Page page = StartRound();
+            BallBounce.Page page = Game.StartCourse();
             Game.PlayRound(page);
             Finish(page);
             Game.Until(delegate { return Game.Shows<HighScoreEnter>(page); });
@@ -58,7 +50,7 @@ namespace Tests
         [Fact]
         public void ACheatedRoundAndOneOutsideTheBestFiveAreKeptOffTheList()
         {
-            BallBounce.Page page = StartRound();
+            BallBounce.Page page = Game.StartCourse();
             Game.Drop(page);
             Plugin.Click("btnCheat");
             Assert.StartsWith("Cheat mode is now enabled", Game.Text("lblMsg"));
