@@ -24,7 +24,6 @@ namespace System.Windows.Controls
         public ControlTemplate Template { get; set; }
         public bool IsEnabled { get; set; } = true;
         public Brush Foreground { get; set; }
-        public Brush Background { get; set; }
         public double FontSize { get; set; } = 11;
 
         public bool ApplyTemplate()
@@ -209,7 +208,6 @@ namespace System.Windows.Controls
     public class Image : FrameworkElement
     {
         public ImageSource Source { get; set; }
-        public Stretch Stretch { get; set; } = Stretch.Uniform;
 
         internal override Point MeasureSize()
         {

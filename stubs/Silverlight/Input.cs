@@ -32,17 +32,9 @@ namespace System.Windows.Input
         }
     }
 
-    public class MouseButtonEventArgs : MouseEventArgs
-    {
-        public bool Handled { get; set; }
-    }
+    public class MouseButtonEventArgs : MouseEventArgs { }
 
-    public enum Key { Unknown }
-
-    public class KeyEventArgs : RoutedEventArgs
-    {
-        public Key Key { get; internal set; }
-    }
+    public class KeyEventArgs : RoutedEventArgs { }
 
     public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);

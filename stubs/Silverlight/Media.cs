@@ -25,8 +25,6 @@ namespace System.Windows.Media
             c.A = a; c.R = r; c.G = g; c.B = b;
             return c;
         }
-
-        public override string ToString() { return "#" + A.ToString("X2") + R.ToString("X2") + G.ToString("X2") + B.ToString("X2"); }
     }
 
     public static class Colors

@@ -204,7 +204,6 @@ namespace Silverlight.Hosting
         {
             MouseEventArgs args = name.StartsWith("MouseLeftButton") ? new MouseButtonEventArgs() : new MouseEventArgs();
             args.Position = _mouse;
-            args.OriginalSource = e;
             Guard(delegate { e.RaiseMouse(name, args); });
         }
 

@@ -25,7 +25,6 @@ namespace System.Windows
         public static bool operator !=(Point a, Point b) { return !(a == b); }
         public override bool Equals(object o) { return o is Point && this == (Point)o; }
         public override int GetHashCode() { return X.GetHashCode() ^ Y.GetHashCode(); }
-        public override string ToString() { return X + "," + Y; }
     }
 
     public struct Rect
@@ -92,10 +91,7 @@ namespace System.Windows
         }
     }
 
-    public class RoutedEventArgs : EventArgs
-    {
-        public object OriginalSource { get; internal set; }
-    }
+    public class RoutedEventArgs : EventArgs { }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
@@ -261,7 +257,6 @@ namespace System.Windows
         }
 
         internal void RaiseStartup() { if (Startup != null) Startup(this, new StartupEventArgs()); }
-        internal void RaiseExit() { if (Exit != null) Exit(this, EventArgs.Empty); }
 
         /// <summary>Returns true when a handler marked the exception handled.</summary>
         internal bool RaiseUnhandledException(Exception ex)
