@@ -9,11 +9,6 @@ namespace Tests
 {
     public class CourseTests
     {
-        private static bool Played(BallBounce.Page page, string sound)
-        {
-            return page.MyCanvas.Children.OfType<MediaElement>().Any(m => (string)m.Tag == sound);
-        }
-
         [Fact]
         public void AHoleIsDroppedOnTheMatPuttedAndRecordedThenNextReplayAndQuit()
         {
@@ -59,7 +54,7 @@ namespace Tests
             Ball ball = Game.Ball(page);
             double start = ball.PosX;
             Game.Putt(page, 0, ball.PosY + 3.5, 9);
-            Assert.True(Played(page, "BallBounce.Sounds.bounce1.mp3"));
+            Assert.True(Game.Played(page, "BallBounce.Sounds.bounce1.mp3"));
             Assert.True(ball.PosX > start);
             Assert.True(ball.Bounces > 0);
 
@@ -76,7 +71,7 @@ namespace Tests
             // hole 4: water lies between the mat and the goal's side of the field
             Game.Drop(page);
             Game.Putt(page, 156, 223, 12);
-            Assert.True(Played(page, "BallBounce.Sounds.splash.mp3"));
+            Assert.True(Game.Played(page, "BallBounce.Sounds.splash.mp3"));
             Assert.True(Game.Ball(page).IsDropping);
             Assert.Equal("1", Game.Text("lblStrokes"));
             Game.Drop(page);
@@ -91,7 +86,7 @@ namespace Tests
             BallBounce.Page page = Game.StartCourse();
             Game.Drop(page);
             Game.Putt(page, 400, 190, 40);
-            Assert.True(Played(page, "BallBounce.Sounds.lip.mp3"));
+            Assert.True(Game.Played(page, "BallBounce.Sounds.lip.mp3"));
             for (int putts = 0; !Game.Shows<LevelDone>(page); putts++)
             {
                 Assert.True(putts < 8);

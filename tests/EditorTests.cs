@@ -185,7 +185,7 @@ namespace Tests
             Plugin.MouseUp(ball.PosX + 3.5, 103.5);
             double start = ball.PosX;
             Game.Putt(page, 500, 103.5, 6);
-            Assert.True(Played(page, "BallBounce.Sounds.sand.mp3"));
+            Assert.True(Game.Played(page, "BallBounce.Sounds.sand.mp3"));
             Assert.InRange(ball.PosX - start, 10, grass * 0.8);
 
             Game.Place("imgWallHill", 203.5, 215);
@@ -196,11 +196,6 @@ namespace Tests
             Plugin.MouseUp(203.5, 303.5);
             Game.Putt(page, 203.5, 0, 6);
             Assert.True(ball.PosY > 230);
-        }
-
-        private static bool Played(BallBounce.Page page, string sound)
-        {
-            return page.MyCanvas.Children.OfType<MediaElement>().Any(m => (string)m.Tag == sound);
         }
 
         private static Point Pos(VectorShape shape) { return new Point(shape.PosX, shape.PosY); }

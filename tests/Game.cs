@@ -145,6 +145,12 @@ namespace Tests
             Plugin.MouseUp(x, y);
         }
 
+        /// <summary>Whether the game has played that embedded sound.</summary>
+        public static bool Played(BallBounce.Page page, string sound)
+        {
+            return page.MyCanvas.Children.OfType<MediaElement>().Any(m => (string)m.Tag == sound);
+        }
+
         public static T Find<T>(string name) where T : FrameworkElement
         {
             return (T)Plugin.Find(name);
