@@ -117,6 +117,40 @@ namespace Tests
         }
 
         [Fact]
+        public void ASpentBallStopsAndASlowBallStopsAtTheWallItTouchesWithItsSpeedsForward()
+        {
+            BallBounce.Page page = Game.StartCourse();
+            Ball ball = new Ball(page.MyCanvas);
+            int stops = 0;
+            ball.BallStopped += delegate { stops++; };
+            ball.SpeedX = 1;
+            ball.SpeedY = 1;
+            ball.IsMoving = true;
+            ball.SpeedX = 0;
+            ball.SpeedY = 0;
+            ball.Move();
+            Assert.False(ball.IsMoving);
+            Assert.Equal(1, stops);
+
+            WallBlock wall = new WallBlock(page.MyCanvas, WallBlock.enWallType.Block);
+            wall.PosX = 100;
+            wall.PosY = 100;
+            wall.RefreshCollisionRect();
+            ball.PosX = 94;
+            ball.PosY = 140;
+            ball.MoveAngle = 0;
+            ball.Drag = 0.5;
+            ball.IsMoving = true;
+            ball.SpeedX = 0.4;
+            ball.SpeedY = 0.4;
+            ball.ResolveCollision(wall);
+            Assert.False(ball.IsMoving);
+            Assert.Equal(2, stops);
+            Assert.Equal(94, ball.PosX);
+            Assert.Equal(1, ball.getSpeedX());
+        }
+
+        [Fact]
         public void TheMainMenuButtonLeavesAHoleResetsThePageAndShowsTheMenu()
         {
             BallBounce.Page page = Game.StartCourse();

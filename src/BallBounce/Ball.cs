@@ -239,7 +239,7 @@ namespace BallBounce
             UpdateShadowMove();
 
             //slow down after about 5 sec
-            if (DateTime.Now.Subtract(_movestarttime).Seconds > 5)
+            if (DateTime.Now.Subtract(_movestarttime).TotalSeconds > 5)
             {
                 // Past the time limit, positive speeds shrink by one thousandth per tick, for
                 // example 4 to 3.996, on top of the drag.
@@ -256,9 +256,9 @@ namespace BallBounce
                     }
             }
 
-            // The ball stops only when both speeds have fallen below Drag. With Drag at 0 this
-            // test never passes, so only the time-limit path can stop the ball.
-            if (Math.Abs(this.SpeedX) < this.Drag && Math.Abs(this.SpeedY) < this.Drag)
+            // The ball stops once both speeds have fallen to Drag or below. With Drag at 0 it
+            // stops when both speeds are zero, as the time-limit path above leaves them.
+            if (Math.Abs(this.SpeedX) <= this.Drag && Math.Abs(this.SpeedY) <= this.Drag)
             {
                 //at this time ball should stop
                 this.IsMoving= false;
@@ -378,9 +378,15 @@ namespace BallBounce
             this.SpeedX *= -1;
             this.SpeedY *= -1;
 
+            // Move can stop the ball during these loops and raise BallStopped. The loops exit then,
+            // so a stopped ball is not pushed any further and keeps the speeds Move gave it.
             do
             {
                 Move();
+                if (_ismoving == false)
+                {
+                    break;
+                }
 
                 // After more than a second in this loop, the ball is pushed 3 pixels right on
                 // every pass so that it can get out.
@@ -406,13 +412,16 @@ namespace BallBounce
 
                 Move();
 
-                if (DateTime.Now.Subtract(dt).Seconds > 1)
+                if (DateTime.Now.Subtract(dt).Seconds > 1 || _ismoving == false)
                 {
                     break;
                 }
             }
-            this.SpeedX *= -1;
-            this.SpeedY *= -1;
+            if (_ismoving)
+            {
+                this.SpeedX *= -1;
+                this.SpeedY *= -1;
+            }
             Bounces++;
 
             //if ball bounces repeatedly in the same spot, stop it
