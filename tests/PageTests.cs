@@ -97,13 +97,28 @@ namespace Tests
         }
 
         [Fact]
-        public void AnUncaughtErrorIsHandledAndReportedToThePage()
+        public void WithTheServiceDownTheListsOpenEmptyAndAnUncaughtErrorIsReportedToThePage()
         {
             BallBounce.Page page = Game.Start();
+            Progress progress = page.MainCanvas.Children.OfType<Progress>().Single();
+            Game.Until(delegate { return Plugin.Find("btnUserLevels") != null; });
+            Plugin.Click("btnUserLevels");
+            Game.Until(delegate { return Game.Shows<LevelList>(page); });
+            Assert.Empty(Game.Find<ListBox>("lbmain").Items);
+            Plugin.Click("btnCancel");
+            Assert.Equal(Visibility.Visible, page.MainCanvas.Children.OfType<MainMenu>().Single().Visibility);
             Plugin.Click("btnHighScores");
-            Game.Until(delegate { return Plugin.Output.Any(l => l.StartsWith("Eval: throw new Error(\"Unhandled Error in Silverlight 2 Application ")); });
-            Plugin.RunFrame();
+            Game.Until(delegate { return progress.Visibility == Visibility.Collapsed; });
             Assert.True(Game.Shows<HighScores>(page));
+            Assert.Empty(Plugin.Output);
+            Plugin.Click("btnOk");
+
+            page.MouseLeftButtonDown += delegate { throw new System.InvalidOperationException("lost ball"); };
+            Plugin.MouseDown(300, 200);
+            Game.Frames(1);
+            Assert.StartsWith("Eval: throw new Error(\"Unhandled Error in Silverlight 2 Application lost ball", Assert.Single(Plugin.Output));
+            Plugin.Click("btnHelp");
+            Assert.True(Game.Shows<Help>(page));
         }
     }
 }

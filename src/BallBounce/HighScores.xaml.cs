@@ -52,7 +52,7 @@ namespace BallBounce
 
         void objGS_GetDataTableCompleted(object sender, ServiceReference1.GetDataTableCompletedEventArgs e)
         {
-            string strxml = e.Result;
+            string strxml = e.Error == null ? e.Result : "";
             int rank = 0;
             while (strxml.IndexOf("<ID>") != -1)
             {

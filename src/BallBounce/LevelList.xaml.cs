@@ -65,7 +65,8 @@ namespace BallBounce
 
         void objGS_GetDataTableCompleted(object sender, ServiceReference1.GetDataTableCompletedEventArgs e)
         {
-            string strxml = e.Result;
+            // A failed call lists no holes, so the list still opens and Cancel leads back.
+            string strxml = e.Error == null ? e.Result : "";
             while (strxml.IndexOf("<ID>") != -1)
             {
                 ListBoxItem lbi = new ListBoxItem();

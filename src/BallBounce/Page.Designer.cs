@@ -835,6 +835,10 @@ namespace BallBounce
         }
 
         void objGS_ReturnHighScores(object sender, GetDataTableCompletedEventArgs e) {
+            if (e.Error != null) {
+                progress.Visibility = Visibility.Collapsed;
+                return;
+            }
             string results = e.Result;
             string score = "";
             string time = "";
