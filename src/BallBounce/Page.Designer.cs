@@ -1783,7 +1783,7 @@ namespace BallBounce
                 }
                 GameServiceSoapClient objG = new GameServiceSoapClient();
                 objG.UpdateDataBaseCompleted += new EventHandler<UpdateDataBaseCompletedEventArgs>(objGS_SaveCompleted);
-                objG.UpdateDataBaseAsync("insert into ball_levels select '" + levelname + "','" + description + "'," + ball.PosX.ToString() + "," + ball.PosY.ToString() + "," + createitem_goal.PosX.ToString() + "," + createitem_goal.PosY.ToString() + ",'" + walldata + "',(select isnull(max(holenumber),0) + 1 from ball_levels where coursename='" + USER_LEVEL_NAME + "')," + par.ToString() + ",'" + USER_LEVEL_NAME + "'," + createitem_sign.PosX.ToString() + "," + createitem_sign.PosY.ToString());
+                objG.UpdateDataBaseAsync("insert into ball_levels select '" + levelname + "','" + description + "'," + ball.PosX.ToString(CultureInfo.InvariantCulture) + "," + ball.PosY.ToString(CultureInfo.InvariantCulture) + "," + createitem_goal.PosX.ToString(CultureInfo.InvariantCulture) + "," + createitem_goal.PosY.ToString(CultureInfo.InvariantCulture) + ",'" + walldata + "',(select isnull(max(holenumber),0) + 1 from ball_levels where coursename='" + USER_LEVEL_NAME + "')," + par.ToString() + ",'" + USER_LEVEL_NAME + "'," + createitem_sign.PosX.ToString(CultureInfo.InvariantCulture) + "," + createitem_sign.PosY.ToString(CultureInfo.InvariantCulture));
             }
         }
         void savebox_CancelClicked() {
@@ -1792,7 +1792,11 @@ namespace BallBounce
         }
         void objGS_SaveCompleted(object sender, UpdateDataBaseCompletedEventArgs e) {
             backblock.Visibility = Visibility.Collapsed;
-            this.MsgBox("Your hole has been saved! You can now view your hole under the User Created Holes menu option.");
+            if (e.Error == null && e.Result) {
+                this.MsgBox("Your hole has been saved! You can now view your hole under the User Created Holes menu option.");
+            } else {
+                this.MsgBox("Your hole could not be saved. Please try again.");
+            }
         }
         void ParseLevels(string levelstring) {
             try {
@@ -1889,7 +1893,7 @@ namespace BallBounce
                         movedirection = WallBlock.enMoveDirection.leftright;
                         break;
                 }
-                wall.MoveDistance = values[7];
+                wall.MoveDistance = DblConv(values[7]).ToString();
                 switch (Convert.ToInt32(values[8])) {
                     case 0:
                         orientation = WallBlock.enOrientation.left;
@@ -1934,10 +1938,11 @@ namespace BallBounce
         }
         double DblConv(string value) {
             double result;
-            if (!double.TryParse(value, out result)) {
+            if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result)) {
                 value = value.Replace(".", ",");
+                result = Convert.ToDouble(value);
             }
-            return Convert.ToDouble(value);
+            return result;
         }
         void levelist_ItemSelected(int id, LevelList ll) {
             progress.Visibility = Visibility.Visible;

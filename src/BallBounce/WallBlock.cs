@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -234,8 +235,9 @@ namespace BallBounce
             // Fields are saved in a fixed order, comma-separated and ended by a semicolon: type,
             // x, y, width, height, hill direction, move direction, move distance, orientation,
             // z-index. Enums are written as their numeric values, so reordering any enum changes
-            // what saved levels mean.
-            return Convert.ToInt32(WallType).ToString() + "," + PosX.ToString() + "," + PosY + "," + GetWidth() + "," + GetHeight() + "," + Convert.ToInt32(WallHillDirection).ToString() + "," + Convert.ToInt32(MoveDirection) + "," + MoveDistance + "," + Convert.ToInt32(Orientation) + "," + zIndex.ToString() + ";" ;
+            // what saved levels mean. Numbers are written with a dot, whatever the culture, so a
+            // decimal comma never splits a field.
+            return Convert.ToInt32(WallType).ToString() + "," + PosX.ToString(CultureInfo.InvariantCulture) + "," + PosY.ToString(CultureInfo.InvariantCulture) + "," + GetWidth().ToString(CultureInfo.InvariantCulture) + "," + GetHeight().ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(WallHillDirection).ToString() + "," + Convert.ToInt32(MoveDirection) + "," + _moveddistance.ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(Orientation) + "," + zIndex.ToString() + ";" ;
         }
 
 
