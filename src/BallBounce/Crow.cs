@@ -37,17 +37,16 @@ namespace BallBounce
             if (_tickcount < FlyDelay) return;
             if(_animateindex >= 11) _animateindex = 6;
 
-            // The frame only changes every third tick, but the index still advances each tick.
+            // The frame and its index change only every third tick, so the frames show in order.
             if (_tickcount % 3 == 0)
             {
 
                 SetImage("images/" + _animateindex.ToString() + ".png");
 
+                _animateindex++;
             }
            
             PosX -= _flyspeed;
-
-            _animateindex++;
 
         }
     }

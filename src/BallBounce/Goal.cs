@@ -8,7 +8,7 @@ namespace BallBounce
 {
     public class Goal : Helper.Sprite
     {
-        public double Radius = 0.5;
+        public double Radius = 5;
         public int MiniGameBalls = 0;
         public int MiniGameSeconds = 0;
         public int MiniGameLevel = 0;

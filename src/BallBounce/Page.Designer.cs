@@ -190,7 +190,7 @@ namespace BallBounce
                 }
             } else if (ball.IsDropping) {
                 foreach (WallBlock wb in wallblocks) {
-                    if (wb.WallType == WallBlock.enWallType.WallBallDrop && wb.IntersectsWith(ball) && DateTime.Now.Subtract(lastloadtime).Seconds >= 1) {
+                    if (wb.WallType == WallBlock.enWallType.WallBallDrop && wb.IntersectsWith(ball) && DateTime.Now.Subtract(lastloadtime).TotalSeconds >= 1) {
                         ball.IsDropping = false;
                         balllinestarted = true;
                     }
@@ -1245,7 +1245,7 @@ namespace BallBounce
                                     if (theball.SpeedY > 0) theball.SpeedY -= theball.SpeedY / 1000;
                                     if (theball.prevX < theball.PosX + .05) {
                                         if (theball.MoveAngle > 180) theball.MoveAngle -= 360;
-                                        if (theball.MoveAngle < -180) theball.MoveAngle += 180;
+                                        if (theball.MoveAngle < -180) theball.MoveAngle += 360;
                                         if (((theball.MoveAngle <= -90 && theball.MoveAngle >= -180) || (theball.MoveAngle >= 90 && theball.MoveAngle <= 180)) && theball.TicksFromLastResolve > 50) {
                                             //we are not rolling down the hill and hit an edge of the ball, lets go ahead and reverse the movement but keep the speed from the hill
                                             theball.MoveAngle = 180 - theball.MoveAngle;

@@ -79,6 +79,10 @@ namespace WiggleWorm
 
         void Button_MouseLeave(object sender, MouseEventArgs e)
         {
+            // A pointer that leaves the button on to the outline behind it keeps the outline up;
+            // the outline's own MouseLeave hides it later.
+            Point p = e.GetPosition(_outlinebutton);
+            if (p.X >= 0 && p.Y >= 0 && p.X <= _outlinebutton.GetWidth() && p.Y <= _outlinebutton.GetHeight()) return;
             _outlinebutton.PosX = -1000;
             Scale(1, 1);
             _outlinebutton.Scale(1, 1);
