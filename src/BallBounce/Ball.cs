@@ -85,14 +85,14 @@ namespace BallBounce
 
         private int _bouncecount = 0;
 
-        private List<VectorShape> _tc = new List<VectorShape>();
+        private List<VectorShape> _trailshapes = new List<VectorShape>();
 
         private int _trailtickcount = 0;
 
         #region events
-        public delegate void BallStoppedEvenHandler();
+        public delegate void BallStoppedEventHandler();
 
-        public event BallStoppedEvenHandler BallStopped;
+        public event BallStoppedEventHandler BallStopped;
         #endregion
         public enum enHitDirection { none , left , right, top , bottom }
 
@@ -283,12 +283,12 @@ namespace BallBounce
 
                 // The trail shapes are removed from the canvas before the list is replaced, so
                 // none are left drawn.
-                foreach (VectorShape r in _tc)
+                foreach (VectorShape r in _trailshapes)
                 {
                     this._pc.Children.Remove(r);
                 }
 
-                _tc = new List<VectorShape>();
+                _trailshapes = new List<VectorShape>();
 
                 _trailtickcount = 0;
             }
@@ -676,20 +676,20 @@ namespace BallBounce
                 {
                     SpeedX *= -1;
                 }
-                double savecurseepeed = SpeedX;
-                double moveanglesavespeed = SpeedY;
+                double savespeedx = SpeedX;
+                double savespeedy = SpeedY;
 
                 // If one speed is more than five times the other, the two are swapped so the
                 // bounce does not stay nearly flat.
                 if (SpeedX > (SpeedY * 5))
                 {
                     SpeedY = SpeedX;
-                    SpeedX = moveanglesavespeed;
+                    SpeedX = savespeedy;
                 }
                 else if (SpeedY > (SpeedX * 5))
                 {
                     SpeedX = SpeedY;
-                    SpeedY = savecurseepeed;
+                    SpeedY = savespeedx;
                 }
 
                 switch (wb.Orientation)

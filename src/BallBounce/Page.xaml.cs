@@ -1017,7 +1017,7 @@ namespace BallBounce
             ball.BounceGoal = 3;
             ball.MaxBounces = 5;
             ball.zIndex = 505;
-            ball.BallStopped += new Ball.BallStoppedEvenHandler(ball_BallStopped);
+            ball.BallStopped += new Ball.BallStoppedEventHandler(ball_BallStopped);
             ball.Kill();
             ball.UpdateShadowMove();
             return ball;
@@ -1035,7 +1035,7 @@ namespace BallBounce
             this.ball.BounceGoal = 3;
             this.ball.MaxBounces = 5;
             this.ball.zIndex = 505;
-            this.ball.BallStopped += new Ball.BallStoppedEvenHandler(ball_BallStopped);
+            this.ball.BallStopped += new Ball.BallStoppedEventHandler(ball_BallStopped);
             this.ball.Kill();
             this.ball.UpdateShadowMove();
             if (this.solveball != null) this.solveball.Kill();
