@@ -20,14 +20,14 @@ namespace BallBounce
         public bool IsAnimating = false;
         private double _menuscale = 0;
         private double _menuscaleaddvalue = 0.2;
-        private double _ticketcount = 0;
+        private double _tickcount = 0;
 
 
         /// <summary>
         /// The highlight starts off screen at X -1000; DoHighLight only fades it in while PosX is
         /// above 0, so parking it there keeps it hidden.
         /// </summary>
-        private Sprite _hightlight = new Sprite(252, 60, -1000, 0, "images/buttonhighlight.png");
+        private Sprite _highlight = new Sprite(252, 60, -1000, 0, "images/buttonhighlight.png");
 
         public delegate void CourseClickedHandler(string course, bool fromhuman);
         public event CourseClickedHandler CourseClicked;
@@ -54,11 +54,11 @@ namespace BallBounce
 
             // The highlight covers the hovered button and takes its clicks, so clicks on it are
             // passed on by _curbutton.Name.
-            MenuCanvas.Children.Add(_hightlight);
-            _hightlight.Opacity = 0;
-            _hightlight.Cursor = Cursors.Hand;
-            _hightlight.MouseLeave += btn_MouseLeave;
-            _hightlight.MouseLeftButtonDown += _hightlight_MouseLeftButtonDown;
+            MenuCanvas.Children.Add(_highlight);
+            _highlight.Opacity = 0;
+            _highlight.Cursor = Cursors.Hand;
+            _highlight.MouseLeave += btn_MouseLeave;
+            _highlight.MouseLeftButtonDown += _highlight_MouseLeftButtonDown;
 
             btnCourseStart.MouseLeftButtonDown += btnCourseStart_MouseLeftButtonDown;
             btnCourseStart.MouseMove += btn_MouseMove;
@@ -85,7 +85,7 @@ namespace BallBounce
         /// _curbutton is set only in btn_MouseMove, so this relies on a move over a button
         /// happening before a click on the highlight.
         /// </summary>
-        void _hightlight_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        void _highlight_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             switch (_curbutton.Name)
             {
@@ -115,8 +115,8 @@ namespace BallBounce
         {
 
             FrameworkElement el = sender as FrameworkElement;
-            _hightlight.PosX = -1000;
-            _hightlight.Opacity = 0;
+            _highlight.PosX = -1000;
+            _highlight.Opacity = 0;
        }
 
         /// <summary>
@@ -126,10 +126,10 @@ namespace BallBounce
         private void btn_MouseMove(object sender, MouseEventArgs e)
         {
             FrameworkElement el = sender as FrameworkElement;
-            if (el != _hightlight) _curbutton = el as Image;
-            _hightlight.zIndex = Convert.ToInt32(el.GetValue(Canvas.ZIndexProperty)) + 1;
-            _hightlight.PosX =  Convert.ToDouble(el.GetValue(Canvas.LeftProperty));
-            _hightlight.PosY =  Convert.ToDouble(el.GetValue(Canvas.TopProperty));
+            if (el != _highlight) _curbutton = el as Image;
+            _highlight.zIndex = Convert.ToInt32(el.GetValue(Canvas.ZIndexProperty)) + 1;
+            _highlight.PosX =  Convert.ToDouble(el.GetValue(Canvas.LeftProperty));
+            _highlight.PosY =  Convert.ToDouble(el.GetValue(Canvas.TopProperty));
         }
 
         /// <summary>
@@ -189,8 +189,8 @@ namespace BallBounce
             double newwidth = 0;
             double newheight = 0;
 
-            // _ticketcount only goes up here and is not read anywhere in this class.
-            _ticketcount += 1;
+            // _tickcount only goes up here and is not read anywhere in this class.
+            _tickcount += 1;
 
             if (MenuCanvas.Visibility == System.Windows.Visibility.Collapsed) MenuCanvas.Visibility = Visibility.Visible;
 
@@ -296,11 +296,11 @@ namespace BallBounce
         public void DoHighLight()
         {
 
-            if (_hightlight.Opacity < 0.7)
+            if (_highlight.Opacity < 0.7)
             {
-                if (_hightlight.PosX > 0)
+                if (_highlight.PosX > 0)
                 {
-                    _hightlight.Opacity += 0.1;
+                    _highlight.Opacity += 0.1;
                 }
             };
 
