@@ -95,7 +95,7 @@ namespace BallBounce
             // Only holes 1 to 9 are copied; the extra empty argument is passed as it stands.
             for (int i = 1; i <= 9; i++)
             {
-                scorecard.SetPartText(i, sc.GetParText(i),"");
+                scorecard.SetParText(i, sc.GetParText(i),"");
                 scorecard.SetScoreText(i, sc.GetScoreText(i), "");
 
             }

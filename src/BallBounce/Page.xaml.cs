@@ -1927,7 +1927,7 @@ namespace BallBounce
             createitem_sign.PosY = DblConv(Utils.ParseXMLValueByName2(xml, "SignY"));
             createitem_sign.HoleText = "Hole " + Utils.ParseXMLValueByName2(xml, "HoleNumber");
             createitem_sign.ParText = "Par " + Utils.ParseXMLValueByName2(xml, "Par");
-            this.ScoreCard.SetPartText(Convert.ToInt32(Utils.ParseXMLValueByName2(xml, "HoleNumber")), Utils.ParseXMLValueByName2(xml, "Par"), curcourse);
+            this.ScoreCard.SetParText(Convert.ToInt32(Utils.ParseXMLValueByName2(xml, "HoleNumber")), Utils.ParseXMLValueByName2(xml, "Par"), curcourse);
             curhole = Convert.ToInt32(Utils.ParseXMLValueByName2(xml, "HoleNumber"));
             Reset();
             backblock.Visibility = Visibility.Collapsed;

@@ -39,7 +39,7 @@ namespace BallBounce
             ClearScoreText();
             _course = course;
 
-            #region LeveXML Parser
+            #region LevelXML Parser
             // Runs while "<ID>" remains in sLevelXML. The parser receives the string by ref, so
             // each pass works on the text it leaves behind.
             while (!(sLevelXML.IndexOf("<ID>") == -1))
@@ -56,7 +56,7 @@ namespace BallBounce
                 // Only the holes of the course being played set a par. HoleNumber must parse as an
                 // integer, or Convert.ToInt32 throws. Numbers outside 1-9 set no box but still
                 // recompute the totals.
-                if (sCourseName == _course) SetPartText(Convert.ToInt32(sHoleNumber), sPar, _course);
+                if (sCourseName == _course) SetParText(Convert.ToInt32(sHoleNumber), sPar, _course);
 
             }
             #endregion
@@ -148,7 +148,7 @@ namespace BallBounce
         /// Sets one hole's par, then recomputes the sums. All nine par boxes must hold integer
         /// text, or Convert.ToInt32 throws a FormatException.
         /// </summary>
-        public void SetPartText(int index, string text, string course)
+        public void SetParText(int index, string text, string course)
         {
             switch (index)
             {
@@ -429,11 +429,11 @@ namespace BallBounce
 
             // Index -1 matches no hole. The call only re-sums the already zeroed holes into the
             // named course's subtotal and the grand total.
-            SetPartText(-1, "0", "Course1");
+            SetParText(-1, "0", "Course1");
             SetScoreText(-1, "0", "Course1");
-            SetPartText(-1, "0", "Course2");
+            SetParText(-1, "0", "Course2");
             SetScoreText(-1, "0", "Course2");
-            SetPartText(-1, "0", "Course3");
+            SetParText(-1, "0", "Course3");
             SetScoreText(-1, "0", "Course3");
         }
         /// <summary>
@@ -447,7 +447,7 @@ namespace BallBounce
             {
                 // The loop starts at 0, which matches no hole, so that pass only re-sums. Holes
                 // 1-9 each get "0" so that later conversions never fail.
-                SetPartText(i, "0","");
+                SetParText(i, "0","");
                 SetScoreText(i, "0" , "");
             }
         }
