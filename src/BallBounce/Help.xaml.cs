@@ -10,7 +10,7 @@ namespace BallBounce
 {
     public partial class Help : UserControl
     {
-        public delegate void OKClickedEventHandler(Help msgbox);
+        public delegate void OKClickedEventHandler(Help help);
         public event OKClickedEventHandler OKClicked;
         
         public Help()

@@ -65,11 +65,11 @@ namespace BallBounce
         private bool cheatwason = false;
         private bool soundon = true;
         private bool playingminigame = false;
-        private List<Ball> mingameballs = new List<Ball>();
+        private List<Ball> minigameballs = new List<Ball>();
         private bool driveplayed = false;
         private List<BounceEffect> bounceeffects = new List<BounceEffect>();
         private int curhole;
-        private int BALL_SPEED = 20;
+        private int ballspeed = 20;
         private string USER_LEVEL_NAME = "USERCREATED";
         Sound back;
         private enum enSelectedCreateItem
@@ -308,11 +308,11 @@ namespace BallBounce
                         }
                         //direction from the points
                         ball.MoveAngle = 57.29577951308232 * (Math.Atan2((ball_line.Y2 - ball_line.Y1), (ball_line.X2 - ball_line.X1)));
-                        BALL_SPEED = (int)Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)) / 3;
-                        if (BALL_SPEED > 0) ball.Drag = 0.2 / BALL_SPEED / (Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)));
+                        ballspeed = (int)Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)) / 3;
+                        if (ballspeed > 0) ball.Drag = 0.2 / ballspeed / (Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)));
                         if (issolving) {
                             ClearSolveLines();
-                            solveball.Drag = 0.2 / BALL_SPEED / (Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)));
+                            solveball.Drag = 0.2 / ballspeed / (Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)));
                             solveball.PotentialStrokeForce = ball.PotentialStrokeForce;
                             solveball.PosX = ball.PosX;
                             solveball.PosY = ball.PosY;
@@ -645,12 +645,12 @@ namespace BallBounce
             }
             wallblocks = new List<WallBlock>();
             createitem_sign.PosX = -1000;
-            foreach (Ball b in mingameballs) {
+            foreach (Ball b in minigameballs) {
                 b.RemoveShadow();
                 MyCanvas.Children.Remove(b);
             }
             MyCanvas.Children.Remove(ball);
-            mingameballs = new List<Ball>();
+            minigameballs = new List<Ball>();
             createitem_goal.MiniGameLevel = 1;
             createitem_goal.MiniGameBalls = 3;
             createitem_goal.MiniGameSeconds = 30;
@@ -695,9 +695,9 @@ namespace BallBounce
                    ball.PosY = Utils.RandomNumber(50, 340);
                    ball.PosX = Utils.RandomNumber(50, 365);
                } while (Utils.GetDistance(new Point(ball.PosX,ball.PosY), new Point(createitem_goal.PosX,createitem_goal.PosY)) < 50);
-                mingameballs.Add(ball);
+                minigameballs.Add(ball);
             }
-            this.ball = mingameballs[0];
+            this.ball = minigameballs[0];
             balllinestarted = true;
             issolving = false;
 
@@ -766,22 +766,22 @@ namespace BallBounce
             if (destroyball) {
                 ball.Kill();
                 ball.Visibility = Visibility.Collapsed;
-                mingameballs.Remove(ball);
+                minigameballs.Remove(ball);
                 ball = null;    
             }
             //all balls have already been hit once, lets start over and make sure  that they stay remaining
-            foreach (Ball b in mingameballs) {
-                if (!b.MiniHitDone || mingameballs.Count == 1) {
+            foreach (Ball b in minigameballs) {
+                if (!b.MiniHitDone || minigameballs.Count == 1) {
                     this.ball = b;
                     break;
                 }
             }
             if (this.ball == null) {
-                if (mingameballs.Count > 1) {
-                    foreach (Ball b in mingameballs) {
+                if (minigameballs.Count > 1) {
+                    foreach (Ball b in minigameballs) {
                         b.MiniHitDone = false;
                     }
-                    this.ball = mingameballs[0];
+                    this.ball = minigameballs[0];
                 } else {
                     createitem_goal.MiniGameLevel++;
                     if(createitem_goal.MiniGameLevel %2 == 0)createitem_goal.MiniGameBalls++;
@@ -973,7 +973,7 @@ namespace BallBounce
             }
             ShowToolTip(sender, text, (double)leveleditmenu.GetValue(Canvas.LeftProperty), (double)leveleditmenu.GetValue(Canvas.TopProperty));    
         }
-        void levelist_ListLoaded(LevelList ll) {
+        void levellist_ListLoaded(LevelList ll) {
             ll.Visibility = System.Windows.Visibility.Visible;
             progress.Visibility = Visibility.Collapsed;
         }
@@ -1077,7 +1077,7 @@ namespace BallBounce
         }
 
         void MoveBall(Ball theball, int multiplier) {
-            for (int i = 1; i <= BALL_SPEED*multiplier; i++) {
+            for (int i = 1; i <= ballspeed*multiplier; i++) {
 
                 theball.Move();
                 bool hitwall = false;
@@ -1471,15 +1471,15 @@ namespace BallBounce
         }
         private void ShowGameDone() {
             backblock.Visibility = Visibility.Visible;
-            GameDone ld = new GameDone();
-            ld.SetValue(Canvas.ZIndexProperty, 600);
-            ld.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)260);
-            ld.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(62));
-            ld.FinishedClicked += new GameDone.FinishedClickedEventHandler(gd_FinishedClicked);
-            ld.NextClicked += new GameDone.NextClickedEventHandler(gd_NextClicked);
-            ld.SyncScore(this.ScoreCard);
-            ld.SetCourse(curcourse);
-            MainCanvas.Children.Add(ld);
+            GameDone gd = new GameDone();
+            gd.SetValue(Canvas.ZIndexProperty, 600);
+            gd.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)260);
+            gd.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(62));
+            gd.FinishedClicked += new GameDone.FinishedClickedEventHandler(gd_FinishedClicked);
+            gd.NextClicked += new GameDone.NextClickedEventHandler(gd_NextClicked);
+            gd.SyncScore(this.ScoreCard);
+            gd.SetCourse(curcourse);
+            MainCanvas.Children.Add(gd);
         }
         void gd_NextClicked(GameDone gd,string course) {
             menu_CourseClicked(course, false);
@@ -1662,12 +1662,12 @@ namespace BallBounce
             help.OKClicked += new Help.OKClickedEventHandler(h_OKClicked);
             MainCanvas.Children.Add(help);
         }
-        void h_OKClicked(Help msgbox) {
+        void h_OKClicked(Help help) {
             PlaySound("BallBounce.Sounds.click.mp3");
             backblock.Visibility = Visibility.Collapsed;
             backblock.zIndex = 599;
-            MainCanvas.Children.Remove(msgbox);
-            msgbox = null;
+            MainCanvas.Children.Remove(help);
+            help = null;
         }
         void menu_LoadLevelsClicked() {
             PlaySound("BallBounce.Sounds.click.mp3");
@@ -1680,8 +1680,8 @@ namespace BallBounce
             levellist.SetValue(Canvas.ZIndexProperty, 600);
             levellist.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)90);
             levellist.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)150);
-            levellist.ItemSelected += new LevelList.ListSelectionChangedEventHandler(levelist_ItemSelected);
-            levellist.ListLoaded += new LevelList.ListLoadedEventHandler(levelist_ListLoaded);
+            levellist.ItemSelected += new LevelList.ListSelectionChangedEventHandler(levellist_ItemSelected);
+            levellist.ListLoaded += new LevelList.ListLoadedEventHandler(levellist_ListLoaded);
             levellist.Visibility = Visibility.Collapsed;
             MainCanvas.Children.Add(levellist);
         }
@@ -1944,7 +1944,7 @@ namespace BallBounce
             }
             return result;
         }
-        void levelist_ItemSelected(int id, LevelList ll) {
+        void levellist_ItemSelected(int id, LevelList ll) {
             progress.Visibility = Visibility.Visible;
             PlaySound("BallBounce.Sounds.click.mp3");
             MainCanvas.Children.Remove(ll);
@@ -2160,7 +2160,7 @@ namespace BallBounce
             } else {
                 for (int x = 0; x <= _startingWidth - 100; x += 10) {
                     for (int y = 0; y <= _startingHeight - 65; y += 10) {
-                        AddVerticleLine(x, y, x, _startingHeight - 65);
+                        AddVerticalLine(x, y, x, _startingHeight - 65);
                         AddHorizontalLine(x, y, 0, y);
                     }
                 }
@@ -2172,7 +2172,7 @@ namespace BallBounce
                 }
             }
         }
-        void AddVerticleLine(double x1, double y1, double x2, double y2) {
+        void AddVerticalLine(double x1, double y1, double x2, double y2) {
             VectorShape line = new VectorShape(1, (int)(y2 - y1), (int)x1, (int)y1, VectorShape.enShape.rectangle);
             line.StrokeThickness = 0;
             line.Opacity = .3;
