@@ -13,10 +13,10 @@ namespace BallBounce
         /// A course-finished screen whose single button either moves on to the next course or
         /// finishes.
         /// </summary>
-        public delegate void FinishedClickedEventHandler(GameDone ld);
+        public delegate void FinishedClickedEventHandler(GameDone gd);
         public event FinishedClickedEventHandler FinishedClicked;
 
-        public delegate void NextClickedEventHandler(GameDone ld, string course);
+        public delegate void NextClickedEventHandler(GameDone gd, string course);
         public event NextClickedEventHandler NextClicked;
 
         private string _course;
@@ -26,12 +26,12 @@ namespace BallBounce
             InitializeComponent();
             
             btnFinish.MouseLeftButtonDown+=new MouseButtonEventHandler(btnFinish_MouseLeftButtonDown);
-            btnFinish.MouseMove += new MouseEventHandler(btnNextLevel_MouseMove);
-            btnFinish.MouseLeave += new MouseEventHandler(btnNextLevel_MouseLeave);
+            btnFinish.MouseMove += new MouseEventHandler(btn_MouseMove);
+            btnFinish.MouseLeave += new MouseEventHandler(btn_MouseLeave);
 
             btnNext.MouseLeftButtonDown+=new MouseButtonEventHandler(btnNext_MouseLeftButtonDown);
-            btnNext.MouseMove += new MouseEventHandler(btnNextLevel_MouseMove);
-            btnNext.MouseLeave += new MouseEventHandler(btnNextLevel_MouseLeave);
+            btnNext.MouseMove += new MouseEventHandler(btn_MouseMove);
+            btnNext.MouseLeave += new MouseEventHandler(btn_MouseLeave);
         }
 
         void btnNext_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -109,14 +109,14 @@ namespace BallBounce
         /// <summary>
         /// Shared by both buttons, so the sender must be a TextBlock.
         /// </summary>
-        void btnNextLevel_MouseLeave(object sender, MouseEventArgs e)
+        void btn_MouseLeave(object sender, MouseEventArgs e)
         {
             TextBlock t = (TextBlock)sender;
 
             t.Foreground = new SolidColorBrush(Colors.White);
         }
 
-        void btnNextLevel_MouseMove(object sender, MouseEventArgs e)
+        void btn_MouseMove(object sender, MouseEventArgs e)
         {
             TextBlock t = (TextBlock)sender;
 

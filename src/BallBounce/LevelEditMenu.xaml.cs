@@ -72,26 +72,26 @@ namespace BallBounce
             chkSnapGrid.MouseMove += new MouseEventHandler(img_MouseMove);
             chkGrid.MouseMove += new MouseEventHandler(img_MouseMove);
 
-            imgWallBlock.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgGoal.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgBall.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgMousePointer.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgEraser.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgWallHill.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgWater.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgBallDrop.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgSand.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgTriangle1.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            imgSign.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            btnClone.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            btnRotate.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            chkSnapGrid.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
-            chkGrid.MouseLeave += new MouseEventHandler(imgWallBlock_MouseLeave);
+            imgWallBlock.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgGoal.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgBall.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgMousePointer.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgEraser.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgWallHill.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgWater.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgBallDrop.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgSand.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgTriangle1.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            imgSign.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            btnClone.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            btnRotate.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            chkSnapGrid.MouseLeave += new MouseEventHandler(img_MouseLeave);
+            chkGrid.MouseLeave += new MouseEventHandler(img_MouseLeave);
 
 
         }
 
-        void imgWallBlock_MouseLeave(object sender, MouseEventArgs e)
+        void img_MouseLeave(object sender, MouseEventArgs e)
         {
             MouseOut((FrameworkElement)sender);
         }

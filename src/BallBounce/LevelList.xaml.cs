@@ -31,8 +31,8 @@ namespace BallBounce
             lbmain.SelectionChanged += new SelectionChangedEventHandler(lbmain_SelectionChanged);
 
             btnCancel.MouseLeftButtonDown += new MouseButtonEventHandler(btnCancel_MouseLeftButtonDown);
-            btnCancel.MouseMove += new MouseEventHandler(btnOk_MouseMove);
-            btnCancel.MouseLeave += new MouseEventHandler(btnOk_MouseLeave);
+            btnCancel.MouseMove += new MouseEventHandler(btnCancel_MouseMove);
+            btnCancel.MouseLeave += new MouseEventHandler(btnCancel_MouseLeave);
 
 
         }
@@ -42,14 +42,14 @@ namespace BallBounce
             this.Visibility = Visibility.Collapsed;
             ItemSelected(-1, this);
         }
-        void btnOk_MouseLeave(object sender, MouseEventArgs e)
+        void btnCancel_MouseLeave(object sender, MouseEventArgs e)
         {
             TextBlock btn = (TextBlock)sender;
             btn.Foreground = new SolidColorBrush(Colors.White);
             brdCancel.BorderBrush = new SolidColorBrush(Colors.White);
         }
 
-        void btnOk_MouseMove(object sender, MouseEventArgs e)
+        void btnCancel_MouseMove(object sender, MouseEventArgs e)
         {
             TextBlock btn = (TextBlock)sender;
             btn.Foreground = new SolidColorBrush(Colors.Yellow);
