@@ -1838,7 +1838,7 @@ namespace BallBounce
                 MyCanvas.Children.Remove(wb);
             }
             wallblocks = new List<WallBlock>();
-            string[] walls = Utils.ParseXMLValueByName2(xml, "WallData").Split(';');
+            string[] walls = Utils.ParseFirstXMLValueByName(xml, "WallData").Split(';');
             for (int i = 0; i <= walls.Length - 2; i++) {
                 string[] values = walls[i].Split(',');
                 WallBlock.enWallType walltype = WallBlock.enWallType.Block;
@@ -1919,16 +1919,16 @@ namespace BallBounce
                 wb.RefreshCollisionRect();
                 wb.HideSizingBlocks();
             }
-            createitem_goal.PosX = DblConv(Utils.ParseXMLValueByName2(xml, "GoalX"));
-            createitem_goal.PosY = DblConv(Utils.ParseXMLValueByName2(xml, "GoalY"));
+            createitem_goal.PosX = DblConv(Utils.ParseFirstXMLValueByName(xml, "GoalX"));
+            createitem_goal.PosY = DblConv(Utils.ParseFirstXMLValueByName(xml, "GoalY"));
             ball.PosX = -1000;
             ball.UpdateShadowMove();
-            createitem_sign.PosX = DblConv(Utils.ParseXMLValueByName2(xml, "SignX"));
-            createitem_sign.PosY = DblConv(Utils.ParseXMLValueByName2(xml, "SignY"));
-            createitem_sign.HoleText = "Hole " + Utils.ParseXMLValueByName2(xml, "HoleNumber");
-            createitem_sign.ParText = "Par " + Utils.ParseXMLValueByName2(xml, "Par");
-            this.ScoreCard.SetParText(Convert.ToInt32(Utils.ParseXMLValueByName2(xml, "HoleNumber")), Utils.ParseXMLValueByName2(xml, "Par"), curcourse);
-            curhole = Convert.ToInt32(Utils.ParseXMLValueByName2(xml, "HoleNumber"));
+            createitem_sign.PosX = DblConv(Utils.ParseFirstXMLValueByName(xml, "SignX"));
+            createitem_sign.PosY = DblConv(Utils.ParseFirstXMLValueByName(xml, "SignY"));
+            createitem_sign.HoleText = "Hole " + Utils.ParseFirstXMLValueByName(xml, "HoleNumber");
+            createitem_sign.ParText = "Par " + Utils.ParseFirstXMLValueByName(xml, "Par");
+            this.ScoreCard.SetParText(Convert.ToInt32(Utils.ParseFirstXMLValueByName(xml, "HoleNumber")), Utils.ParseFirstXMLValueByName(xml, "Par"), curcourse);
+            curhole = Convert.ToInt32(Utils.ParseFirstXMLValueByName(xml, "HoleNumber"));
             Reset();
             backblock.Visibility = Visibility.Collapsed;
             leveleditmenu.Visibility = Visibility.Collapsed;

@@ -32,7 +32,7 @@ namespace Helper
 
           return val;
       }
-        public static string ParseXMLValueByName2(string xml, string name)
+        public static string ParseFirstXMLValueByName(string xml, string name)
       {
           string val = "";
           if (xml.IndexOf("<" + name + ">") == -1) return val;
