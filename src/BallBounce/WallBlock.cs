@@ -83,7 +83,7 @@ namespace BallBounce
         {
             get
             {
-                return _moveddistance.ToString();
+                return _movedistance.ToString();
             }
             set
             {
@@ -93,7 +93,7 @@ namespace BallBounce
                 // pointing forward.
                 if (double.TryParse(value.ToString(), out d))
                 {
-                    _moveddistance = Convert.ToDouble(value);
+                    _movedistance = Convert.ToDouble(value);
                     _curmoveddistance = 0;
                     MoveSpeed = 1;
                 }
@@ -198,7 +198,7 @@ namespace BallBounce
             // before turning. With MoveDistance 3 and speed 1, the counter goes 1, 2, 3, 4 and
             // only then flips. With MoveDistance 0 the speed flips on every call and the wall
             // jitters by one unit in place.
-            if (Math.Abs(_curmoveddistance) >= _moveddistance)
+            if (Math.Abs(_curmoveddistance) >= _movedistance)
             {
                 // Flipping the sign of MoveSpeed is what reverses direction; the counter is
                 // compared by absolute value because it runs negative on the return leg.
@@ -237,7 +237,7 @@ namespace BallBounce
             // z-index. Enums are written as their numeric values, so reordering any enum changes
             // what saved levels mean. Numbers are written with a dot, whatever the culture, so a
             // decimal comma never splits a field.
-            return Convert.ToInt32(WallType).ToString() + "," + PosX.ToString(CultureInfo.InvariantCulture) + "," + PosY.ToString(CultureInfo.InvariantCulture) + "," + GetWidth().ToString(CultureInfo.InvariantCulture) + "," + GetHeight().ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(WallHillDirection).ToString() + "," + Convert.ToInt32(MoveDirection) + "," + _moveddistance.ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(Orientation) + "," + zIndex.ToString() + ";" ;
+            return Convert.ToInt32(WallType).ToString() + "," + PosX.ToString(CultureInfo.InvariantCulture) + "," + PosY.ToString(CultureInfo.InvariantCulture) + "," + GetWidth().ToString(CultureInfo.InvariantCulture) + "," + GetHeight().ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(WallHillDirection).ToString() + "," + Convert.ToInt32(MoveDirection) + "," + _movedistance.ToString(CultureInfo.InvariantCulture) + "," + Convert.ToInt32(Orientation) + "," + zIndex.ToString() + ";" ;
         }
 
 
@@ -369,7 +369,7 @@ namespace BallBounce
         VectorShape _watersplash2 = new VectorShape(5, 5, 0, 0, VectorShape.enShape.circle);
         Canvas _watercanvas = new Canvas();
 
-        double _moveddistance = 0;
+        double _movedistance = 0;
         double _curmoveddistance = 0;
 
         Canvas _pc;
