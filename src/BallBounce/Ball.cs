@@ -79,7 +79,7 @@ namespace BallBounce
 
         private bool _ismoving = false;
 
-        private VectorShape _ballshadow = new VectorShape((int)7, (int)7, (int)0, (int)0, VectorShape.enShape.circle);
+        private VectorShape _ballshadow = new VectorShape(7, 7, 0, 0, VectorShape.enShape.circle);
 
         private bool _trianglehit = false;
 
@@ -100,7 +100,7 @@ namespace BallBounce
         /// Adds both the ball and its shadow to the given canvas, so removing the ball from the
         /// canvas does not remove the shadow (see RemoveShadow).
         /// </summary>
-        public Ball(Canvas _parentcanvas) : base((int)7,(int)7,(int)0,(int)0, "images/ball.png")
+        public Ball(Canvas _parentcanvas) : base(7,7,0,0, "images/ball.png")
         {
             _ballshadow.Opacity = .5;
             _ballshadow.FillColor = Colors.Black;
@@ -208,7 +208,7 @@ namespace BallBounce
             {
                 // Both fields must stay in step, because the speed getters read only the radians
                 // value.
-                this._moveangle_radians = (double)Ball.DegreesToRadians(value);
+                this._moveangle_radians = Ball.DegreesToRadians(value);
                 _moveangle_degrees = value;
             }
         }
@@ -318,8 +318,6 @@ namespace BallBounce
         /// </summary>
         public void ResolveCollisionTriangle(WallBlock wb)
         {
-            DateTime dt = DateTime.Now;
-
             this.Resolving = true;
             TicksFromLastResolve = 0;
             LastIntersectX = this.PosX;

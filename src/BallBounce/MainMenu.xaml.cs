@@ -113,8 +113,6 @@ namespace BallBounce
         /// </summary>
         private void btn_MouseLeave(object sender, MouseEventArgs e)
         {
-
-            FrameworkElement el = sender as FrameworkElement;
             _highlight.PosX = -1000;
             _highlight.Opacity = 0;
        }

@@ -803,8 +803,8 @@ namespace BallBounce
             msg.QuitClicked +=new MiniGameMessage.QuitClickedEventHandler(msg_QuitClicked);
             msg.OKClicked +=new MiniGameMessage.OKClickedEventHandler(msg_OKClicked);
             msg.SetValue(Canvas.ZIndexProperty, 610);
-            msg.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)150);
-            msg.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(75));
+            msg.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 150);
+            msg.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 75);
             msg.OkText = oktext;
             MainCanvas.Children.Add(msg);
         }
@@ -863,8 +863,8 @@ namespace BallBounce
             if (addscore) {
                 HighScoreEnter hs = new HighScoreEnter();
                 hs.SetValue(Canvas.ZIndexProperty, 3000);
-                hs.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)200);
-                hs.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(115));
+                hs.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 200);
+                hs.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 115);
                 hs.OKClicked +=new HighScoreEnter.OKClickedEventHandler(hs_OKClicked);
                 backblock.zIndex = Convert.ToInt32(hs.GetValue(Canvas.ZIndexProperty))-1;
                 backblock.Visibility = Visibility.Visible;
@@ -895,8 +895,8 @@ namespace BallBounce
             progress.Visibility = Visibility.Visible;
             HighScores hs = new HighScores();
             hs.SetValue(Canvas.ZIndexProperty, 3000);
-            hs.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)200);
-            hs.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(188));
+            hs.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 200);
+            hs.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 188);
             hs.OKClicked +=new HighScores.OKClickedEventHandler(hs_OKClicked);
             hs.ScoresLoaded += new HighScores.ScoresLoadedEventHandler(hs_ScoresLoaded);
             backblock.zIndex = Convert.ToInt32(hs.GetValue(Canvas.ZIndexProperty)) - 1; 
@@ -1318,7 +1318,7 @@ namespace BallBounce
         private void CheckIfBallIsInGoal() {
             
             if (!ball.IsMoving && ball_line.Visibility == Visibility.Collapsed && balllinestarted) {
-                if (createitem_goal.SimpleIntersectsWith((Sprite)ball)) {
+                if (createitem_goal.SimpleIntersectsWith(ball)) {
                     ball.InGoal = true;
                 }
             }
@@ -1473,8 +1473,8 @@ namespace BallBounce
             backblock.Visibility = Visibility.Visible;
             GameDone gd = new GameDone();
             gd.SetValue(Canvas.ZIndexProperty, 600);
-            gd.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)260);
-            gd.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(62));
+            gd.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 260);
+            gd.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 62);
             gd.FinishedClicked += new GameDone.FinishedClickedEventHandler(gd_FinishedClicked);
             gd.NextClicked += new GameDone.NextClickedEventHandler(gd_NextClicked);
             gd.SyncScore(this.ScoreCard);
@@ -1496,8 +1496,8 @@ namespace BallBounce
             backblock.Visibility = Visibility.Visible;
             LevelDone ld = new LevelDone();
             ld.SetValue(Canvas.ZIndexProperty, 600);
-            ld.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)72);
-            ld.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(70));
+            ld.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 72);
+            ld.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 70);
             ld.QuitClicked +=new LevelDone.QuitClickedEventHandler(ld_QuitClicked);
             ld.ReplayClicked +=new LevelDone.ReplayClickedEventHandler(ld_ReplayClicked);
             ld.NextHoleClicked +=new LevelDone.NextHoleClickedEventHandler(ld_NextHoleClicked);
@@ -1545,8 +1545,8 @@ namespace BallBounce
             backblock.Visibility = Visibility.Visible;
             MsgBox mb = new MsgBox();
             mb.SetValue(Canvas.ZIndexProperty, 610);
-            mb.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)150);
-            mb.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)(75));
+            mb.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 150);
+            mb.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 75);
             mb.OKClicked += new MsgBox.OKClickedEventHandler(mb_OKClicked);
             mb.Message = msg;
             MainCanvas.Children.Add(mb);
@@ -1657,8 +1657,8 @@ namespace BallBounce
             backblock.Visibility = Visibility.Visible;
             Help help = new Help();
             help.SetValue(Canvas.ZIndexProperty, 5000);
-            help.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)200);
-            help.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)138);
+            help.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 200);
+            help.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 138);
             help.OKClicked += new Help.OKClickedEventHandler(h_OKClicked);
             MainCanvas.Children.Add(help);
         }
@@ -1678,8 +1678,8 @@ namespace BallBounce
             ClearItems();
             LevelList levellist = new LevelList();
             levellist.SetValue(Canvas.ZIndexProperty, 600);
-            levellist.SetValue(Canvas.LeftProperty, (double)MainCanvas.ActualWidth / 2 - (double)90);
-            levellist.SetValue(Canvas.TopProperty, (double)MainCanvas.ActualHeight / 2 - (double)150);
+            levellist.SetValue(Canvas.LeftProperty, MainCanvas.ActualWidth / 2 - 90);
+            levellist.SetValue(Canvas.TopProperty, MainCanvas.ActualHeight / 2 - 150);
             levellist.ItemSelected += new LevelList.ListSelectionChangedEventHandler(levellist_ItemSelected);
             levellist.ListLoaded += new LevelList.ListLoadedEventHandler(levellist_ListLoaded);
             levellist.Visibility = Visibility.Collapsed;
@@ -1801,8 +1801,7 @@ namespace BallBounce
         void ParseLevels(string levelstring) {
             try {
                 string level;
-                CultureInfo culture = new CultureInfo("");
-                curlevelxml = levelstring.ToString(culture);
+                curlevelxml = levelstring;
                 loadedlevels = new List<string>();
                 while (curlevelxml.IndexOf("</SignY>") != -1) {
                     level = curlevelxml.Substring(0, curlevelxml.IndexOf("</SignY>") + 8);

@@ -44,8 +44,6 @@ namespace BallBounce
             // each pass works on the text it leaves behind.
             while (!(sLevelXML.IndexOf("<ID>") == -1))
             {
-                ListBoxItem li = new ListBoxItem();
-                
                 // ID, HoleNumber, Par and CourseName are read in that order for each hole, since
                 // each call continues from where the previous one left the string.
                 sId = Utils.ParseXMLValueByName(ref sLevelXML, "ID");

@@ -56,8 +56,8 @@ namespace Helper
             Template = (ControlTemplate)XamlReader.Load(_shapeTemplate);
             ApplyTemplate();
 
-            PosX = (int)left;
-            PosY = (int)top;
+            PosX = left;
+            PosY = top;
 
             _vectorpath.Width = width;
             _vectorpath.Height = height;
@@ -95,8 +95,8 @@ namespace Helper
             Template = (ControlTemplate)XamlReader.Load(_shapeTemplate);
             ApplyTemplate();
 
-            PosX = (int)left;
-            PosY = (int)top;
+            PosX = left;
+            PosY = top;
 
             if (shape == enShape.circle)
             {
