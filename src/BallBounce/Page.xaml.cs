@@ -289,8 +289,8 @@ namespace BallBounce
                     if ((leveleditmenu.Visibility == Visibility.Visible && selectedcreateitem == enSelectedCreateItem.None) || leveleditmenu.Visibility != Visibility.Visible) {
                         ball_line.Visibility = Visibility.Visible;
                         //adjusting our 2 points so inner collision rect is considered
-                        double ballcenterx = ball.PosX + 3.5;
-                        double ballcentery = ball.PosY + 3.5;
+                        double ballcenterx = ball.PosX + ball.Radius;
+                        double ballcentery = ball.PosY + ball.Radius;
                         //arbitrarily multiplying our distance by 3 to allow the same swing to accomplish a greater distance 
                         Point p1 = new Point(ballcenterx, ballcentery);
                         Point p2 = new Point((e.GetPosition(MyCanvas).X + ((ballcenterx - e.GetPosition(MyCanvas).X) * 3)), e.GetPosition(MyCanvas).Y + ((ballcentery - e.GetPosition(MyCanvas).Y) * 3));
@@ -307,7 +307,7 @@ namespace BallBounce
                             ball_line.Visibility = Visibility.Collapsed;
                         }
                         //direction from the points
-                        ball.MoveAngle = 57.29577951308232 * (Math.Atan2((ball_line.Y2 - ball_line.Y1), (ball_line.X2 - ball_line.X1)));
+                        ball.MoveAngle = 180 / Math.PI * (Math.Atan2((ball_line.Y2 - ball_line.Y1), (ball_line.X2 - ball_line.X1)));
                         ballspeed = (int)Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)) / 3;
                         if (ballspeed > 0) ball.Drag = 0.2 / ballspeed / (Utils.GetDistance(new Point(ball_line.X1,ball_line.Y1),new Point(ball_line.X2,ball_line.Y2)));
                         if (issolving) {
@@ -333,8 +333,8 @@ namespace BallBounce
                 putter.PosX = -1000;
                 lbldrop.SetValue(Canvas.LeftProperty, cursorpos.X - 12);
                 lbldrop.SetValue(Canvas.TopProperty, cursorpos.Y - 20);
-                ball.PosX = e.GetPosition(MyCanvas).X - 3.5;
-                ball.PosY = e.GetPosition(MyCanvas).Y - 3.5;
+                ball.PosX = e.GetPosition(MyCanvas).X - ball.Radius;
+                ball.PosY = e.GetPosition(MyCanvas).Y - ball.Radius;
                 ball.UpdateShadowMove();
             }
 
@@ -384,8 +384,8 @@ namespace BallBounce
                 } else if (selectedcreateitem == enSelectedCreateItem.None) {
                     Cursor = Cursors.Arrow;
                 } else if (selectedcreateitem == enSelectedCreateItem.Ball) {
-                    ball.PosX = e.GetPosition(MyCanvas).X - 3.5;
-                    ball.PosY = e.GetPosition(MyCanvas).Y - 3.5;
+                    ball.PosX = e.GetPosition(MyCanvas).X - ball.Radius;
+                    ball.PosY = e.GetPosition(MyCanvas).Y - ball.Radius;
                     ball.UpdateShadowMove();
                 } else if (selectedcreateitem == enSelectedCreateItem.Eraser) {
                     createitem_eraser.PosX = e.GetPosition(MyCanvas).X;
@@ -1612,10 +1612,10 @@ namespace BallBounce
             Line line = new Line();
             line.StrokeThickness = 1;
             line.Stroke = new SolidColorBrush(Color.FromArgb(255, 32, 129, 211));
-            line.X1 = solveball.LastIntersectX + 3.5;
-            line.Y1 = solveball.LastIntersectY + 3.5;
-            line.X2 = solveball.PosX + 3.5;
-            line.Y2 = solveball.PosY + 3.5;
+            line.X1 = solveball.LastIntersectX + solveball.Radius;
+            line.Y1 = solveball.LastIntersectY + solveball.Radius;
+            line.X2 = solveball.PosX + solveball.Radius;
+            line.Y2 = solveball.PosY + solveball.Radius;
             MyCanvas.Children.Add(line);
             solvelines.Add(line);
         }
