@@ -7,12 +7,12 @@ using System.Windows.Media.Animation;
 
 namespace BallBounce
 {
+    /// <summary>
+    /// A course-finished screen whose single button either moves on to the next course or
+    /// finishes.
+    /// </summary>
     public partial class GameDone : UserControl
     {
-        /// <summary>
-        /// A course-finished screen whose single button either moves on to the next course or
-        /// finishes.
-        /// </summary>
         public delegate void FinishedClickedEventHandler(GameDone gd);
         public event FinishedClickedEventHandler FinishedClicked;
 

@@ -7,12 +7,12 @@ using System.Windows.Media.Animation;
 
 namespace BallBounce
 {
+    /// <summary>
+    /// A hole-finished screen offering next hole, replay and quit; in edit mode the first
+    /// button resets the hole instead.
+    /// </summary>
     public partial class LevelDone : UserControl
     {
-        /// <summary>
-        /// A hole-finished screen offering next hole, replay and quit; in edit mode the first
-        /// button resets the hole instead.
-        /// </summary>
         public delegate void NextHoleClickedEventHandler(LevelDone ld);
         public event NextHoleClickedEventHandler NextHoleClicked;
 

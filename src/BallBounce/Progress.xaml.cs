@@ -8,11 +8,11 @@ using System.Windows.Shapes;
 
 namespace BallBounce
 {
+    /// <summary>
+    /// An animated loading indicator made of three bars that grow and shrink one after another.
+    /// </summary>
     public partial class Progress : UserControl
     {
-        /// <summary>
-        /// An animated loading indicator made of three bars that grow and shrink one after another.
-        /// </summary>
         const int GROW_SPEED = 5;
 
         int _tickcount = 0;
